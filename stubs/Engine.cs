@@ -96,7 +96,7 @@ public static class Engine
         }
         foreach (Routine invoke in invokes.ToList())
         {
-            while (Running(invoke.owner.gameObject) && invoke.resumeAt <= Time.time + 1e-4)
+            while (Running(invoke.owner.gameObject) && Due(invoke.resumeAt))
             {
                 Send(invoke.owner, invoke.method);
                 invoke.resumeAt += invoke.repeat;
@@ -108,7 +108,7 @@ public static class Engine
             {
                 routines.Remove(routine);
             }
-            else if (routine.after < frames && routine.resumeAt <= Time.time + 1e-4)
+            else if (routine.after < frames && Due(routine.resumeAt))
             {
                 Advance(routine);
             }
@@ -118,12 +118,20 @@ public static class Engine
             body.transform.position += (Vector3)(body.velocity * Step);
         }
         Touch();
-        foreach (Object due in destroys.Where(d => d.Value <= Time.time + 1e-4).Select(d => d.Key).ToList())
+        foreach (Object due in destroys.Where(d => Due(d.Value)).Select(d => d.Key).ToList())
         {
             destroys.Remove(due);
             Remove(due);
         }
         Input.previous = new HashSet<KeyCode>(Input.held);
+    }
+
+    /// <summary>
+    /// Whether a time asked for has come, allowing for the float steps that add up to it.
+    /// </summary>
+    static bool Due(double at)
+    {
+        return at <= Time.time + 1e-4;
     }
 
     /// <summary>
