@@ -225,7 +225,7 @@ public class MAIN_VAR : MonoBehaviour
     {
         if (MV != null)
         {
-            Destroy(MV);
+            Destroy(gameObject);
         }
         else
         {
@@ -464,7 +464,7 @@ public class MAIN_VAR : MonoBehaviour
         CalcMainHitRate = baseMainHitRate + chosenMain.hitRate + levelHRBonus;
         CalcMainCritChance = chosenMain.critChance;
         CalcMainCritDmg = chosenMain.critDamage;
-        CalcSecDMG = baseMainDMG + chosenSec.dmg + levelDamageBonus + chosenSec.shellEnhancedDamage + CalcSPBonusDamage;
+        CalcSecDMG = baseSecDMG + chosenSec.dmg + levelDamageBonus + chosenSec.shellEnhancedDamage + CalcSPBonusDamage;
         CalcSecDMGMin = (int)(CalcSecDMG * 0.9f);
         CalcSecDMGMax = (int)(CalcSecDMG * 1.1f);
         CalcSecHitRate = baseSecHitRate + chosenSec.hitRate + levelHRBonus;
@@ -486,7 +486,8 @@ public class MAIN_VAR : MonoBehaviour
         CalcResWater = CalcSPResWater;
         CalcResLight = CalcSPResLight;
         CalcResShadow = CalcSPResShadow;
-        CalcMaxHP += baseHP;
+        CalcMaxHP += baseHP + CalcSPBonusHP;
+        CalcMaxMP += baseMP + CalcSPBonusMP;
     }
 
     // GETTERS

@@ -16,13 +16,14 @@ public class MonsterEngine : MonoBehaviour
     }
 
     /// <summary>
-    /// Defence is subtracted flat, so a hit of 10 against def 12 gives -2 and heals the monster.
+    /// Defence is subtracted flat; a hit of 10 against def 12 gives -2, which does no harm and shows
+    /// as a miss.
     /// </summary>
     public void TakenDamage(int dmgTaken)
     {
         int totalDamage = dmgTaken - MS.def;
 
-        MS.hp -= totalDamage;
+        MS.hp -= Mathf.Max(totalDamage, 0);
 
         // The damage number is parented to the LevelManager so it outlives this monster.
         GameObject DD = GameObject.Instantiate(DamageDisplayer, transform.position, new Quaternion(), GameObject.Find("LevelManager").transform);

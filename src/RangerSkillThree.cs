@@ -54,8 +54,11 @@ public class RangerSkillThree : MonoBehaviour {
 
 		yield return new WaitForSeconds(SkillDuration);
 
-		MAIN_VAR.CalcSpeed--;
-		isActive = false;
+		// Only an activation that finds the boost still on takes it off, so speed never drops below base.
+		if (isActive) {
+			MAIN_VAR.CalcSpeed--;
+			isActive = false;
+		}
 
 		yield return null;
 	}

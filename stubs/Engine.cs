@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, not the engine: the host's part. The example or a test builds
-// the objects, holds keys, sets the mouse and steps frames; a frame runs Start, Update, invokes,
-// coroutines, 2D movement, trigger contacts and due destroys, in that order.
+// the objects, holds keys, sets the mouse and steps frames; a frame removes what was destroyed
+// since the last one (so an object destroyed in Awake never starts), then runs Start, Update,
+// invokes, coroutines, 2D movement, trigger contacts and due destroys, in that order.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -77,6 +78,7 @@ public static class Engine
 
     public static void Frame()
     {
+        RemoveDue();
         frames++;
         Time.deltaTime = Step;
         Time.time = frames * Step;
@@ -118,12 +120,17 @@ public static class Engine
             body.transform.position += (Vector3)(body.velocity * Step);
         }
         Touch();
+        RemoveDue();
+        Input.previous = new HashSet<KeyCode>(Input.held);
+    }
+
+    static void RemoveDue()
+    {
         foreach (Object due in destroys.Where(d => Due(d.Value)).Select(d => d.Key).ToList())
         {
             destroys.Remove(due);
             Remove(due);
         }
-        Input.previous = new HashSet<KeyCode>(Input.held);
     }
 
     /// <summary>

@@ -139,6 +139,11 @@ public static class Mathf
     {
         return (float)Math.Cos(f);
     }
+
+    public static int Max(int a, int b)
+    {
+        return Math.Max(a, b);
+    }
 }
 
 public static class Random

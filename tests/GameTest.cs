@@ -6,8 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a clean scene, a fresh save folder, MAIN_VAR's save strings as a new
-/// process has them, and a seeded Random.
+/// Each test starts from a clean scene, a fresh save folder, MAIN_VAR's save strings and instance
+/// as a new process has them, and a seeded Random.
 /// </summary>
 public abstract class GameTest
 {
@@ -22,6 +22,7 @@ public abstract class GameTest
         {
             typeof(MAIN_VAR).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
         }
+        MAIN_VAR.MV = null;
         UnityEngine.Random.InitState(7);
     }
 

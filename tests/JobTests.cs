@@ -12,8 +12,11 @@ public class JobTests : GameTest
     [Fact]
     public void FirstStartWritesASaveThatTheAutosaveUpdatesAndTheNextStartLoads()
     {
-        Assert.Contains("NEW DATA CREATED", Screen(() => Scenes.First("LevelOne", 1)));
+        MAIN_VAR first = null;
+        Assert.Contains("NEW DATA CREATED", Screen(() => first = Scenes.First("LevelOne", 1)));
         Assert.True(File.Exists(save));
+        Assert.DoesNotContain("LOADED SAVED DATA", Screen(() => Scenes.First("LevelOne", 1)));
+        Assert.Same(first, first.GetComponent<MAIN_VAR>());
         MAIN_VAR.AddAmountOfMaterial("Gold", 3);
         Engine.Run(5.1f);
         string written = File.ReadAllText(save);
@@ -22,6 +25,7 @@ public class JobTests : GameTest
         Assert.Contains("Gold", written);
         File.WriteAllText(save, written.Replace("Test Bow", "Saved Bow"));
         Engine.Clear();
+        MAIN_VAR.MV = null;
         Assert.Contains("LOADED SAVED DATA", Screen(() => Scenes.First("LevelOne", 1)));
         Assert.Equal("Saved Bow", MAIN_VAR.GetChosenMainWeapon().name);
     }
@@ -34,6 +38,7 @@ public class JobTests : GameTest
         Assert.True(Engine.QuitRequested);
         Assert.True(File.Exists(save));
         Engine.Clear();
+        MAIN_VAR.MV = null;
         Scenes.First("LevelOne", 1);
         Press(KeyCode.X);
         Assert.True(Engine.QuitRequested);

@@ -14,6 +14,7 @@ public class RuleTests : GameTest
     {
         MAIN_VAR mv = Scenes.First("LevelOne", 1);
         Assert.Equal(100, MAIN_VAR.CalcMaxHP);
+        Assert.Equal(70, MAIN_VAR.CalcMaxMP);
         Assert.Equal(5 + 200 + 2, MAIN_VAR.CalcMainDMG);
         Assert.Equal(5 + 10 + 3, MAIN_VAR.CalcMainHitRate);
         Assert.Equal(10 + 5, MAIN_VAR.CalcSoftChance);
@@ -24,6 +25,10 @@ public class RuleTests : GameTest
         Assert.Equal(55, MAIN_VAR.CalcSPBonusDamage);
         Assert.Equal(10, MAIN_VAR.CalcSPBonusHitrate);
         Assert.Equal(5 + 200 + 2 + 55, MAIN_VAR.CalcMainDMG);
+        MAIN_VAR.GetChosenSpecialist().upgrade = 10;
+        mv.CalculateStats();
+        Assert.Equal(100 + 200, MAIN_VAR.CalcMaxHP);
+        Assert.Equal(70 + 200, MAIN_VAR.CalcMaxMP);
     }
 
     [Fact]
@@ -89,6 +94,8 @@ public class RuleTests : GameTest
         Engine.Frame();
         monster.GetComponent<MonsterEngine>().TakenDamage(10);
         Assert.Equal("MISS", GameObject.Find("damage_number(Clone)").GetComponent<DamageNumber>().text.text);
+        monster.GetComponent<MonsterEngine>().TakenDamage(4);
+        Assert.Equal(100, monster.hp);
     }
 
     [Fact]
