@@ -16,7 +16,7 @@ public class JobTests : GameTest
         Assert.Contains("NEW DATA CREATED", Screen(() => first = Scenes.First("LevelOne", 1)));
         Assert.True(File.Exists(save));
         Assert.DoesNotContain("LOADED SAVED DATA", Screen(() => Scenes.First("LevelOne", 1)));
-        Assert.Same(first, first.GetComponent<MAIN_VAR>());
+        Assert.Same(MAIN_VAR.MV, first.GetComponent<MAIN_VAR>());
         MAIN_VAR.AddAmountOfMaterial("Gold", 3);
         Engine.Run(5.1f);
         string written = File.ReadAllText(save);
