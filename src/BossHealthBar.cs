@@ -25,7 +25,7 @@ public class BossHealthBar : MonoBehaviour
     void Update()
     {
        // Percent of max HP, for example 450 of 1000 gives 45, which lands in the 40 to 60 band.
-       hpPerc = ((float)MS.hp / (float)MS.maxHP)*100f;
+       hpPerc = ((float)MS.hp / MS.maxHP)*100f;
 	   textHP.text = MS.hp.ToString() + "/" + MS.maxHP.ToString() + " (" + hpPerc.ToString() + "%)";
 
         if (hpPerc >= 80f)

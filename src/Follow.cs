@@ -25,7 +25,7 @@ public class Follow : MonoBehaviour
         {
             LookAtPlayer LAP = GetComponentInChildren<LookAtPlayer>();
             // Speed is fixed at 1 unit per second; MonsterStats.speed is not read here.
-            GetComponent<Rigidbody2D>().velocity = (Vector2)LAP.transform.right * 1;
+            GetComponent<Rigidbody2D>().velocity = LAP.transform.right * 1;
         }
     }
 

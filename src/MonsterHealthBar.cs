@@ -16,7 +16,7 @@ public class MonsterHealthBar : MonoBehaviour
 
     void Update()
     {
-        scaleHP = ((float)MS.hp / (float)MS.maxHP);
+        scaleHP = ((float)MS.hp / MS.maxHP);
         HealthBar.transform.localScale = new Vector3(scaleHP, 1, 1);
     }
 }

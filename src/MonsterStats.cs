@@ -19,7 +19,7 @@ public class MonsterStats : MonoBehaviour
     /// </summary>
     public void HealPercent(int v)
     {
-        hp += (int)((float)hp * (float)v / 100f);
+        hp += (int)((float)hp * v / 100f);
         if (hp > maxHP)
         {
             hp = maxHP;

@@ -22,7 +22,7 @@ public class RaidBossCubeSlimeEngine : MonoBehaviour
 
     void Update()
     {
-        float percentHp = ((float)MS.hp / (float)MS.maxHP)*100f;
+        float percentHp = ((float)MS.hp / MS.maxHP)*100f;
         if (percentHp > 40) {
             if (percentHp > 60)
             {

@@ -23,7 +23,7 @@ public class RaidBossCubeSlimeSkills : MonoBehaviour {
             // Rotate bullet
             transform.rotation = Quaternion.Euler(0, 0, rotZ);
             // Give it speed
-            bullet.GetComponent<Rigidbody2D>().velocity = (Vector2)transform.right * 10f;
+            bullet.GetComponent<Rigidbody2D>().velocity = transform.right * 10f;
             // Random.Range with ints leaves out the top, so 13 is never rolled.
             bullet.GetComponent<BulletSeeker>().DmgToDeal = Random.Range(8, 13);
             timer = 1f;

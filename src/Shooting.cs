@@ -21,7 +21,7 @@ public class Shooting : MonoBehaviour {
             // Rotate bullet
             transform.rotation = Quaternion.Euler(0, 0, rotZ);
             // Give it speed
-            bullet.GetComponent<Rigidbody2D>().velocity = (Vector2)transform.right * 10;
+            bullet.GetComponent<Rigidbody2D>().velocity = transform.right * 10;
             CalculatedDamageData cdd = MAIN_VAR.CalculateDamage(1.0f, 0, 0, 0);
 
             BulletSeeker BS = bullet.GetComponent<BulletSeeker>();
