@@ -10,7 +10,7 @@ public class LevelRaidCuby : MonoBehaviour
         var spawnPos = new Vector2(0, 0);
         // One boss spawns on a circle of radius 5 around the origin.
         spawnPos += Random.insideUnitCircle.normalized * 5;
-        var bossObj = Instantiate(boss, spawnPos, Quaternion.identity);
+        Instantiate(boss, spawnPos, Quaternion.identity);
     }
 
     // Update is called once per frame
