@@ -38,8 +38,8 @@ public class RangerSkillTwo : MonoBehaviour {
 
 	IEnumerator ActivateSkillSet()
 	{
-		// Runs for dmg 0 to 3, which is four shots.
-		for (int dmg = 0; dmg <= 3; dmg++) {
+		// Runs for shot 0 to 3, which is four shots.
+		for (int shot = 0; shot <= 3; shot++) {
 			Shoot();
 			yield return new WaitForSeconds(0.1f);
 		}
