@@ -260,7 +260,9 @@ public static class Engine
     /// </summary>
     static void Touch()
     {
-        List<CircleCollider2D> colliders = Scene().SelectMany(g => g.components.OfType<CircleCollider2D>()).Where(c => c.enabled).ToList();
+        // As in the engine, an object joins the physics step after its Start, so one made this frame waits.
+        List<CircleCollider2D> colliders = Scene().SelectMany(g => g.components.OfType<CircleCollider2D>())
+            .Where(c => c.enabled && c.gameObject.components.OfType<MonoBehaviour>().All(b => b.started || !b.enabled)).ToList();
         var now = new HashSet<(Collider2D, Collider2D)>();
         for (int i = 0; i < colliders.Count; i++)
         {
