@@ -125,7 +125,7 @@ public static class JsonUtility
 
 public static class Application
 {
-    static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ranger");
+    static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "ranger");
 
     /// <summary>
     /// The host or a test may point it elsewhere; the folder is made when it is asked for.
